@@ -1,0 +1,25 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Migrations.SqlServer.Data.ModelSnapshots;
+using Shared.Data.DbContexts;
+using Shared.Data.Entities;
+using Shared.Data.Entities.Identity;
+
+
+#nullable disable
+
+namespace Migrations.SqlServer.Data.Migrations;
+
+[DbContext(typeof(AppDbContext))]
+[Migration("20250616151716_AddConfirmedDocumentStatus")]
+public partial class AddConfirmedDocumentStatus : Migration
+{
+    /// <summary>
+    /// EF Core discovers this migration through the Migration and DbContext attributes, so the
+    /// parameterless constructor must remain public.
+    /// </summary>
+    public AddConfirmedDocumentStatus()
+    {
+    }
+}
