@@ -1,10 +1,7 @@
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Metadata;
-using Migrations.SqlServer.Data.ModelSnapshots;
 using Shared.Data.DbContexts;
-using Shared.Data.Entities;
-using Shared.Data.Entities.Identity;
 
 
 #nullable disable

@@ -1,8 +1,12 @@
 #pragma warning disable CS8981
 namespace Migrations.SqlServer.Data.Migrations;
 
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Shared.Data.DbContexts;
 
+[DbContext(typeof(AppDbContext))]
+[Migration("20250722143109_RenameOperationTypeToOperationTypeCodeInDocumentType")]
 public partial class RenameOperationTypeToOperationTypeCodeInDocumentType : Migration
 {
     /// <summary>
