@@ -19,4 +19,26 @@ public partial class AddConfirmedDocumentStatus : Migration
     public AddConfirmedDocumentStatus()
     {
     }
+
+    /// <inheritdoc />
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+        // Id is an identity column, so SQL Server numbers the new status.
+        migrationBuilder.InsertData(
+            table: "DocumentStatuses",
+            column: "Name",
+            columnType: "nvarchar(max)",
+            value: "Confirmed");
+    }
+
+    /// <inheritdoc />
+    protected override void Down(MigrationBuilder migrationBuilder)
+    {
+        // This removes every status named Confirmed, not only the one that Up inserted.
+        migrationBuilder.DeleteData(
+            table: "DocumentStatuses",
+            keyColumn: "Name",
+            keyColumnType: "nvarchar(max)",
+            keyValue: "Confirmed");
+    }
 }

@@ -15,4 +15,23 @@ public partial class RenameOperationTypeToOperationTypeCodeInDocumentType : Migr
     public RenameOperationTypeToOperationTypeCodeInDocumentType()
     {
     }
+
+    /// <inheritdoc />
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+        // sp_rename keeps the column's values, type and constraints; only its name changes.
+        migrationBuilder.RenameColumn(
+            name: "OperationType",
+            table: "DocumentTypes",
+            newName: "OperationTypeCode");
+    }
+
+    /// <inheritdoc />
+    protected override void Down(MigrationBuilder migrationBuilder)
+    {
+        migrationBuilder.RenameColumn(
+            name: "OperationTypeCode",
+            table: "DocumentTypes",
+            newName: "OperationType");
+    }
 }
