@@ -50,15 +50,15 @@ namespace Migrations.SqlServer.Data.Migrations
                         principalTable: "users",
                         principalColumn: "user_id",
                         onDelete: ReferentialAction.Cascade);
-                    // This also cascades, so a user's removal deletes rows they last updated even
-                    // if someone else created them. deleted_by has no foreign key, so it is never
-                    // checked against users.
+                    // This one restricts, as SQL Server allows only one cascade path from users to
+                    // this table: a user who last updated rows that still exist can't be deleted.
+                    // deleted_by has no foreign key, so it is never checked against users.
                     table.ForeignKey(
                         name: "FK_packaging_material_allocation_users_last_updated_by",
                         column: x => x.last_updated_by,
                         principalTable: "users",
                         principalColumn: "user_id",
-                        onDelete: ReferentialAction.Cascade);
+                        onDelete: ReferentialAction.Restrict);
                 });
 
             // This backs the created_by key, so cascade deletes and joins on the creator avoid a
@@ -68,7 +68,7 @@ namespace Migrations.SqlServer.Data.Migrations
                 table: "packaging_material_allocation",
                 column: "created_by");
 
-            // This serves the same purpose for last_updated_by.
+            // This does the same for last_updated_by, whose key is checked when a user is deleted.
             migrationBuilder.CreateIndex(
                 name: "IX_packaging_material_allocation_last_updated_by",
                 table: "packaging_material_allocation",

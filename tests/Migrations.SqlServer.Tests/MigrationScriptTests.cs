@@ -83,7 +83,7 @@ public class MigrationScriptTests
         var (forward, revert) = Scripts("AddPackagingMaterialAllocationTable");
         Assert.Contains("CREATE TABLE [packaging_material_allocation] (", forward);
         Assert.Contains("FOREIGN KEY ([created_by]) REFERENCES [users] ([user_id]) ON DELETE CASCADE", forward);
-        Assert.Contains("FOREIGN KEY ([last_updated_by]) REFERENCES [users] ([user_id]) ON DELETE CASCADE", forward);
+        Assert.Contains("FOREIGN KEY ([last_updated_by]) REFERENCES [users] ([user_id]) ON DELETE NO ACTION", forward);
         Assert.Contains("DROP TABLE [packaging_material_allocation];", revert);
     }
 
