@@ -1,4 +1,3 @@
-#pragma warning disable CS8981
 namespace Migrations.SqlServer.Data.Migrations;
 
 using Microsoft.EntityFrameworkCore.Infrastructure;
